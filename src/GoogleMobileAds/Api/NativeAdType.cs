@@ -1,0 +1,13 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Ad types.
+    /// </summary>
+    public enum NativeAdType
+    {
+        /// <summary>
+        /// This is the only member, so it is also the default value.
+        /// </summary>
+        CustomTemplate
+    }
+}
