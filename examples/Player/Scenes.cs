@@ -14,11 +14,12 @@ public static class Scenes
         "ScenesLoading", "ScenesMenu", "ScenesIntro", "ScenesSpa", "ScenesMakeUp", "ScenesDressUp", "ScenesFilmStudio", "SceneThank"
     };
 
-    // Overlays and popups that a scene holds hidden until the game shows them.
-    static readonly string[] hidden =
+    // Overlays, popups and worn items that a scene holds hidden until the game shows them.
+    static readonly string[] overlays =
     {
         "popupShadow", "popupLoading", "popupReWardVideo", "DialogQC", "DialogReciveKC", "effect", "btNext", "btPrev", "popupItem13"
     };
+    static readonly HashSet<string> hidden = new HashSet<string>();
 
     static readonly List<MonoBehaviour> scripts = new List<MonoBehaviour>();
     static readonly Dictionary<string, GameObject> placeholders = new Dictionary<string, GameObject>();
@@ -28,6 +29,8 @@ public static class Scenes
         Console.WriteLine("scene " + name);
         scripts.Clear();
         placeholders.Clear();
+        hidden.Clear();
+        hidden.UnionWith(overlays);
         switch (name)
         {
             case "ScenesLoading":
@@ -51,14 +54,18 @@ public static class Scenes
             case "ScenesMakeUp":
                 Common(4);
                 MakeUp();
+                Hide("listBodyParts", 2, 3, 4, 5, 6, 7, 8, 9);
                 break;
             case "ScenesDressUp":
                 Common(5);
                 Effects(Add<DressUpManager>(Make("DressUpManager"))).popupFinish = PopupFinish(5);
+                Hide("listBodyParts", 3, 4, 5, 6);
+                hidden.UnionWith(new[] { "characterGlass", "characterCollar", "characterLongDress", "characterBagRight", "characterBagLeft" });
                 break;
             case "ScenesFilmStudio":
                 Common(11);
                 Add<FilmStudioManager>(Make("FilmStudioManager")).popupFinish = PopupFinish(5);
+                Hide("listBodyParts", 3, 4, 5, 6, 7, 8, 13, 14);
                 break;
             case "SceneThank":
                 MainCamera();
@@ -72,6 +79,9 @@ public static class Scenes
             Fill(script);
         }
     }
+
+    // Body parts that the character doesn't wear until the game puts them on.
+    static void Hide(string list, params int[] indexes) => hidden.UnionWith(indexes.Select(i => list + "[" + i + "]"));
 
     // The camera, exit popup, sound and settings that every scene but loading and thanks holds.
     static void Common(int music)
