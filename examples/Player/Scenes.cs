@@ -213,9 +213,12 @@ public static class Scenes
     // A tool: an asset with a 0.5x0.5 trigger, outside the scene until instantiated.
     static GameObject Prefab(string name, params Type[] components)
     {
-        GameObject prefab = Tagged("Untagged", 0, 0, components);
-        prefab.name = name;
-        prefab.GetComponent<Collider2D>().size = new Vector2(0.5f, 0.5f);
+        GameObject prefab = Make(name);
+        foreach (Type type in components)
+        {
+            prefab.AddComponent(type);
+        }
+        prefab.AddComponent<Collider2D>().size = new Vector2(0.5f, 0.5f);
         Host.MakePrefab(prefab);
         return prefab;
     }
