@@ -123,7 +123,6 @@ public static class Scenes
         spa.hair = Tagged("hair", 0, 3, typeof(SpriteRenderer));
         spa.water = Drops("water", -4);
         spa.water1 = Drops("water1", 2);
-        Type[] target = { typeof(SpriteRenderer), typeof(Animator), typeof(ObjController) };
         Tagged("bot0", -4, 3, target);
         Tagged("waterhair", -2, 3, target);
         Tagged("bot1", 2, 3, target);
@@ -139,13 +138,16 @@ public static class Scenes
         spa.btnFinish.SetActive(false);
     }
 
+    // What each spa target holds beside its trigger.
+    static readonly Type[] target = { typeof(SpriteRenderer), typeof(Animator), typeof(ObjController) };
+
     // A hidden group of three drops that one tool brings and the next clears.
     static GameObject Drops(string tag, float x)
     {
         GameObject group = Make(tag);
         for (int i = 0; i < 3; i++)
         {
-            Tagged(tag, x + i, -1, typeof(SpriteRenderer), typeof(Animator), typeof(ObjController)).transform.parent = group.transform;
+            Tagged(tag, x + i, -1, target).transform.parent = group.transform;
         }
         group.SetActive(false);
         return group;
@@ -203,10 +205,7 @@ public static class Scenes
     {
         GameObject obj = Make(tag, x, y);
         obj.tag = tag;
-        foreach (Type type in components.Append(typeof(Collider2D)))
-        {
-            obj.AddComponent(type);
-        }
+        Trigger(obj, components);
         return obj;
     }
 
@@ -214,13 +213,19 @@ public static class Scenes
     static GameObject Prefab(string name, params Type[] components)
     {
         GameObject prefab = Make(name);
-        foreach (Type type in components)
-        {
-            prefab.AddComponent(type);
-        }
-        prefab.AddComponent<Collider2D>().size = new Vector2(0.5f, 0.5f);
+        Trigger(prefab, components).size = new Vector2(0.5f, 0.5f);
         Host.MakePrefab(prefab);
         return prefab;
+    }
+
+    // Adds the components, then a box trigger (1x1 unless resized).
+    static Collider2D Trigger(GameObject obj, Type[] components)
+    {
+        foreach (Type type in components)
+        {
+            obj.AddComponent(type);
+        }
+        return obj.AddComponent<Collider2D>();
     }
 
     // Every effect... field of the script gets an effect asset that removes itself.
