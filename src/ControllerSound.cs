@@ -57,11 +57,11 @@ public class ControllerSound : Singleton<ControllerSound>
         }
     }
     /// <summary>
-    /// Disabling the sources stops effects; the click here plays before audio1 is disabled.
+    /// Disabling the sources stops effects; the click plays after the toggle, so it is heard when
+    /// they come back on.
     /// </summary>
     public void MuteAll()
     {
-        Sound1(1);
         if (checkMuteAll == 0)
         {
             audio1.enabled = false;
@@ -76,5 +76,6 @@ public class ControllerSound : Singleton<ControllerSound>
             audio3.enabled = true;
             checkMuteAll = 0;
         }
+        Sound1(1);
     }
 }

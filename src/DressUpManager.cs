@@ -130,6 +130,18 @@ public class DressUpManager : MonoBehaviour
         // The reward handler uses idItemX and idItemY as they are when the reward fires, so both
         // must still point at the item chosen before the ad was shown.
         this.rewardBasedVideo.OnAdRewarded += this.HandleRewardBasedVideoRewarded;
+        this.rewardBasedVideo.OnAdClosed += this.HandleRewardBasedVideoClosed;
+        this.RequestRewardedVideo();
+    }
+    // The ad object outlives the scene, so a destroyed manager lets go of it.
+    void OnDestroy()
+    {
+        RewardBasedVideoAd.Instance.OnAdRewarded -= this.HandleRewardBasedVideoRewarded;
+        RewardBasedVideoAd.Instance.OnAdClosed -= this.HandleRewardBasedVideoClosed;
+    }
+    // A shown video is used up, so the next one is asked for when it closes.
+    public void HandleRewardBasedVideoClosed(object sender, System.EventArgs args)
+    {
         this.RequestRewardedVideo();
     }
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)
@@ -417,12 +429,14 @@ public class DressUpManager : MonoBehaviour
         idPhanMat = PlayerPrefs.GetInt("makeupmanageridPhanMat");
         idVeMat = PlayerPrefs.GetInt("makeupmanageridVeMat");
         idMaHong = PlayerPrefs.GetInt("makeupmanageridMaHong");
+        idMoi = PlayerPrefs.GetInt("makeupmanageridMoi");
 
-        // Hair, eyelid and eyeliner index their arrays directly, so id 0 is a real sprite.
+        // Hair, eyelid, eyeliner and lips index their arrays directly, so id 0 is a real sprite.
         listBodyParts[0].GetComponent<SpriteRenderer>().sprite = listSpriteToc[idToc];
         listBodyParts[1].GetComponent<SpriteRenderer>().sprite = listSpriteLenMat[idLenMat];
         listBodyParts[2].GetComponent<SpriteRenderer>().sprite = listSpriteLineMat[idLineMat];
-        // For lashes and the later parts, 0 means none and id n maps to sprite n - 1; the part
+        listBodyParts[7].GetComponent<SpriteRenderer>().sprite = listSpriteMoi[idMoi];
+        // For lashes to blush (parts 3 to 6), 0 means none and id n maps to sprite n - 1; the part
         // stays in its scene state when the id is 0.
         if (idMi > 0)
         {

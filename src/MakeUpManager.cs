@@ -88,6 +88,18 @@ public class MakeUpManager: Singleton<MakeUpManager> {
         // is not missed.
         rewardBasedVideo = RewardBasedVideoAd.Instance;
         rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
+        rewardBasedVideo.OnAdClosed += HandleRewardBasedVideoClosed;
+        RequestRewardedVideo();
+    }
+    // The ad object outlives the scene, so a destroyed manager lets go of it.
+    void OnDestroy()
+    {
+        RewardBasedVideoAd.Instance.OnAdRewarded -= HandleRewardBasedVideoRewarded;
+        RewardBasedVideoAd.Instance.OnAdClosed -= HandleRewardBasedVideoClosed;
+    }
+    // A shown video is used up, so the next one is asked for when it closes.
+    public void HandleRewardBasedVideoClosed(object sender, System.EventArgs args)
+    {
         RequestRewardedVideo();
     }
     /// <summary>

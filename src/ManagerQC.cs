@@ -135,6 +135,13 @@ public class ManagerQC : MonoBehaviour {
 		txtCongratulate.text = Application.systemLanguage == SystemLanguage.Vietnamese ? "Xin chúc mừng!":"Congratulation!";
 	}
 
+	// The ad object outlives the scene, so a destroyed manager lets go of it.
+	void OnDestroy () {
+		RewardBasedVideoAd.Instance.OnAdLoaded -= HandleVideoLoaded;
+		RewardBasedVideoAd.Instance.OnAdClosed -= HandleVideoClosed;
+		RewardBasedVideoAd.Instance.OnAdRewarded -= HandleAdRewarded;
+	}
+
 	void RequestRewardedVideo()
 	{
 		string adUnitId = "ca-app-pub-0000000000000000/0000000000";

@@ -75,10 +75,8 @@ public class SettingController : Singleton<SettingController>
 
 	public void BtnMusic ()
 	{
-		PlayerPrefs.DeleteAll ();
-
 		controllerSound.Sound1 (6);
-		controllerSound.MuteAll ();
+		controllerSound.MuteMusic ();
 
 		if (!checkMusic)
 		{
@@ -100,7 +98,7 @@ public class SettingController : Singleton<SettingController>
 	public void BtnSound ()
 	{
 		controllerSound.Sound1 (6);
-		controllerSound.MuteMusic ();
+		controllerSound.MuteAll ();
 
 		if (!checkSound)
 		{

@@ -25,7 +25,9 @@ namespace UnityEngine
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
-        public void SetActive(bool value) => active = value;
+        // As in Unity, a destroyed object can't be shown or hidden.
+        public void SetActive(bool value) =>
+            active = isDestroyed ? throw new MissingReferenceException("The object of type 'GameObject' has been destroyed but you are still trying to access it.") : value;
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
@@ -56,6 +58,13 @@ namespace UnityEngine
                 childCopy.transform.localPosition = child.localPosition;
             }
             return copy;
+        }
+    }
+
+    public class MissingReferenceException : System.Exception
+    {
+        public MissingReferenceException(string message) : base(message)
+        {
         }
     }
 }

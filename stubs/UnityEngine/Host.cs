@@ -166,7 +166,7 @@ namespace UnityEngine
 
         static void DestroyNow(GameObject obj)
         {
-            obj.isDestroyed = true;
+            Destroyed(obj);
             objects.Remove(obj);
             foreach (Transform child in obj.transform.children)
             {
@@ -174,12 +174,22 @@ namespace UnityEngine
             }
         }
 
+        // The scripts that ran hear OnDestroy, as in Unity, then the object is gone.
+        static void Destroyed(GameObject obj)
+        {
+            foreach (MonoBehaviour script in obj.GetComponents<MonoBehaviour>().Where(s => s.started))
+            {
+                Send(script, "OnDestroy");
+            }
+            obj.isDestroyed = true;
+        }
+
         // Every scene object goes, with its coroutines, tweens and pending destroys.
         static void Unload()
         {
-            foreach (GameObject obj in objects)
+            foreach (GameObject obj in objects.ToList())
             {
-                obj.isDestroyed = true;
+                Destroyed(obj);
             }
             objects.Clear();
             coroutines.Clear();

@@ -17,6 +17,7 @@ public class DressUpTests : PlayerTest
         PlayerPrefs.SetInt("makeupmanageridToc", 3);
         PlayerPrefs.SetInt("makeupmanageridMi", 2);
         PlayerPrefs.SetInt("makeupmanageridMaHong", 1);
+        PlayerPrefs.SetInt("makeupmanageridMoi", 2);
 
         Play(ToDressUp);
 
@@ -26,6 +27,7 @@ public class DressUpTests : PlayerTest
         Assert.Equal("listSpriteMi[1]", Sprite("listBodyParts[3]"));
         Assert.False(Shown("listBodyParts[4]"));
         Assert.Equal("listSpriteMa[0]", Sprite("listBodyParts[6]"));
+        Assert.Equal("listSpriteMoi[2]", Sprite("listBodyParts[7]"));
         Assert.False(Shown("listBtnItemGlass[1].child"));
         Assert.True(Shown("listBtnItemGlass[2].child"));
     }
@@ -96,6 +98,14 @@ public class DressUpTests : PlayerTest
 
         Play("call DressUpManager.BtnItemShoe 3");
         Assert.Equal("spriteShoe[3]", Sprite("characterShoe"));
+
+        // A second video in the same visit, then one after the scene is left and opened again.
+        Play("call DressUpManager.BtnItemShoe 4\ncall DressUpManager.BtnOKPopupRewardVideo");
+        Assert.Equal(1, Pref("listIDLockShoe3"));
+        Play("call DressUpManager.BtnItemShoe 5\ncall DressUpManager.BtnNoPopupRewardVideo\ncall SettingController.BtnHome\nwait 3\ntap 1 0\nwait 3\n"
+            + "call DressUpManager.BtnListItem 6\ncall DressUpManager.BtnItemBag 4\ncall DressUpManager.BtnOKPopupRewardVideo");
+        Assert.Equal(1, Pref("listIDLockBag3"));
+        Assert.False(PlayerPrefs.HasKey("listIDLockShoe4"));
     }
 
     [Fact]

@@ -81,10 +81,10 @@ public class GiftTests : PlayerTest
     }
 
     [Fact]
-    public void AWatchedVideoOpensTheRewardAndReceivingItUsesUpTheView()
+    public void AWatchedVideoOpensTheRewardAndReceivingItUsesUpTheViewAfterTheMenuIsOpenedAgain()
     {
         AdNetwork.fills = true;
-        Play(ToMenu + "call ManagerQC.HelperDiamond\ncall ManagerQC.btnShowDialogQC");
+        Play(ToIntro + "call IntroManager.BtnBack\nwait 3\ncall ManagerQC.HelperDiamond\ncall ManagerQC.btnShowDialogQC");
         Assert.True(Find("DialogQC").activeSelf);
         Assert.InRange(int.Parse(Get<Text>("txtAmountDiamond").text), 1, 3);
 

@@ -84,9 +84,13 @@ public class MakeUpTests : PlayerTest
         Play(ToMakeUp + "call MakeUpManager.BtnItem 0\ncall MakeUpManager.ClickItemToc 2\ncall MakeUpManager.BtnOKPopupRewardVideo");
         Assert.Equal(1, Pref("listIDLockToc2"));
         Assert.False(Find("listBtnItemToc[2].child").activeSelf);
+        Play("call MakeUpManager.ClickItemToc 3\ncall MakeUpManager.BtnOKPopupRewardVideo");
+        Assert.Equal(1, Pref("listIDLockToc3"));
 
         Play("call MakeUpManager.BntFinish\ncall PopupFinishManager.ButtonControoler 4\nwait 3\ncall MakeUpManager.ClickItemToc 2");
         Assert.Equal("listSpriteToc[3]", Sprite("listBodyParts[0]"));
+        Play("call MakeUpManager.ClickItemToc 4\ncall MakeUpManager.BtnOKPopupRewardVideo");
+        Assert.Equal(1, Pref("listIDLockToc4"));
     }
 
     [Fact]

@@ -19,22 +19,24 @@ public class SettingsTests : PlayerTest
     }
 
     [Fact]
-    public void MusicAndSoundButtonsSwapTheirImageAndMute()
+    public void MusicAndSoundButtonsSwapTheirImageAndMuteTheirOwnChannelKeepingProgress()
     {
+        PlayerPrefs.SetInt("introManageridStep", 4);
         Play(ToMenu + "call SettingController.BtnMusic");
+        AudioSource music = Get<AudioSource>("audio0"), effects = Get<AudioSource>("audio1");
         Assert.Equal("listSpriteBtn[3]", Get<Image>("listBtn[0]").sprite.name);
-        Assert.False(Get<AudioSource>("audio1").enabled);
-        Assert.Empty(Host.prefs);
+        Assert.Equal((false, true), (music.enabled, effects.enabled));
+        Assert.Equal(4, Pref("introManageridStep"));
         Play("call SettingController.BtnMusic");
         Assert.Equal("listSpriteBtn[2]", Get<Image>("listBtn[0]").sprite.name);
-        Assert.True(Get<AudioSource>("audio1").enabled);
+        Assert.True(music.enabled);
 
         Play("call SettingController.BtnSound");
         Assert.Equal("listSpriteBtn[1]", Get<Image>("listBtn[1]").sprite.name);
-        Assert.False(Get<AudioSource>("audio0").enabled);
+        Assert.Equal((true, false), (music.enabled, effects.enabled));
         Play("call SettingController.BtnSound");
         Assert.Equal("listSpriteBtn[0]", Get<Image>("listBtn[1]").sprite.name);
-        Assert.True(Get<AudioSource>("audio0").enabled);
+        Assert.True(effects.enabled);
     }
 
     [Fact]
