@@ -61,7 +61,7 @@ public class SpaManager : Singleton<SpaManager>
 			controllerSound.Sound1 (7);
 			checkInstance = true;
 			// The new item appears 10 units to the right of this manager's position.
-			GameObject item = (GameObject)Instantiate (itemInstance [idItem], new Vector2 (this.gameObject.transform.position.x + 10, this.gameObject.transform.position.y), Quaternion.identity);
+			GameObject item = Instantiate (itemInstance [idItem], new Vector2 (this.gameObject.transform.position.x + 10, this.gameObject.transform.position.y), Quaternion.identity);
 			item.GetComponent<ItemController>().idItem = idItem;
 			// Item 13 takes the fruit last picked in the popup (idFruit, 0 until ClickX runs), and
 			// the eyes and their first child show the same sprite.
