@@ -77,7 +77,6 @@ public class ItemControllerMakeUp : Singleton<ItemControllerMakeUp>
 	//quest1
 	private void hasShowFinishButton ()
 	{
-		bool isFinished = true;
-		Singleton<MakeUpManager>.Instance.btnFinish.SetActive (isFinished);
+		Singleton<MakeUpManager>.Instance.btnFinish.SetActive (true);
 	}
 }

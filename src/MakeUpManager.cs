@@ -461,7 +461,7 @@ public class MakeUpManager: Singleton<MakeUpManager> {
             controllerSound.Sound1(9);
             checkInstance = true;
             // The brush spawns 10 units to the right of this object.
-            GameObject item = Instantiate(listBtnBrush[idItem], new Vector2(
+            Instantiate(listBtnBrush[idItem], new Vector2(
                 this.gameObject.transform.position.x + 10f, 
                 this.gameObject.transform.position.y), Quaternion.identity);
             // Brush index to category button: 0 goes to 4, 1 to 8, 2 to 10, 3 to 12, 4 to 14. The
