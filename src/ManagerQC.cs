@@ -217,15 +217,15 @@ public class ManagerQC : MonoBehaviour {
 		} else {
 
 			// Example: timeLive 3725 gives 1 h, 2 min, 5 s.
-			int h = timeLive / 3600;
-			int m = (timeLive - (h*3600)) / 60;
-			int s = timeLive - (h *3600 ) - (m*60);
+			int h = timeLive / secsInAnHour;
+			int m = (timeLive - (h*secsInAnHour)) / secsInAMin;
+			int s = timeLive - (h *secsInAnHour ) - (m*secsInAMin);
 
-			if (timeLive >= 3600) {
+			if (timeLive >= secsInAnHour) {
 				string txt = Application.systemLanguage == SystemLanguage.Vietnamese ? "Bạn còn " + h + " giờ " + m + " phút " + s + " giây":"You have "+ h +" hour "+ m +" min "+ s +" sec left";
-			} else if (timeLive >= 60 && timeLive < 3600 ){
+			} else if (timeLive >= secsInAMin && timeLive < secsInAnHour ){
 				string txt = Application.systemLanguage == SystemLanguage.Vietnamese ? "Bạn còn " + m + " phút " + s + " giây":"You have "+ m +" min "+ s +" sec left";
-			} else if (timeLive >= 0 && timeLive < 60) {
+			} else if (timeLive >= 0 && timeLive < secsInAMin) {
 				string txt = Application.systemLanguage == SystemLanguage.Vietnamese ? "Bạn còn " + s + " giây":"You have "+ s +" sec left";
 			}
 
