@@ -7,7 +7,7 @@ using DG.Tweening;
 using UnityEngine.UI;
 
 /// <summary>
-/// Owns the dress-up screen: which items are locked, what the character wears, the item popups and
+/// Owns the make-up screen: which items are locked, what the character wears, the item popups and
 /// the rewarded-video unlock. Lock state and final choices go to PlayerPrefs.
 /// </summary>
 public class MakeUpManager: Singleton<MakeUpManager> {
